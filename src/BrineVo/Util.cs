@@ -1,0 +1,33 @@
+using System;
+using System.Security.Cryptography;
+using System.Windows;
+using TalretecBaseModule;
+
+namespace BrineVo {
+	public partial class PathUtil {
+		/// <summary>
+		/// Resolves the ${Temp} token through PathToAbsolute; the trailing backslash is kept so
+		/// callers can append a file name directly.
+		/// </summary>
+		public static string GetTemp() {
+			return PathToAbsolute("${Temp}\\");
+		}
+	}
+	public class Util {
+	}
+
+    public class AddonManagerUtilProxy {
+        public static string GetRegPathFromDestProgram(uint programType, uint addonModuleType) {
+            IntPtr pathPtr = OfficeUtilAPI.TalretecAddonManager_GetRegPathFromDestProgram(programType, addonModuleType);
+            // A zero pointer from the native side means no registry path, so callers get null
+            // rather than an empty string.
+            if (pathPtr == IntPtr.Zero) return null;
+            string pathString = MarshalUtil.ToNetString(pathPtr);
+            return pathString;
+        }
+    }
+
+    public class AddonWorkspaceManagerProxy {
+    }
+
+}
