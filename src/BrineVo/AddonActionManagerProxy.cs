@@ -2,11 +2,9 @@ using System;
 using System.Windows.Media.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Interop;
-using TalretecParameterSetModule;
 
 using Marshal = System.Runtime.InteropServices.Marshal;
 using System.Windows;
-using TalretecBaseModule.Generic;
 
 namespace BrineVo {
 	public class AddonActionManagerProxy {
@@ -69,9 +67,7 @@ namespace BrineVo {
 					
 					
 					System.Drawing.Imaging.BitmapData refoundData = new System.Drawing.Imaging.BitmapData();
-					// The lock is ReadOnly, yet the loop still writes through Scan0 into this
-					// bitmap's buffer.
-					newImage.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb, refoundData);
+					newImage.LockBits(rect, System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb, refoundData);
 						
 					System.IntPtr ptr1 = original.Scan0;
 				

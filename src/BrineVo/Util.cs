@@ -14,6 +14,12 @@ namespace BrineVo {
 		}
 	}
 	public class Util {
+		/// <summary>
+		/// The native RECT as a WPF Rect: at left, top, with width right-left and height bottom-top.
+		/// </summary>
+		public static Rect ConvertCShapRect(tagRECT rect) {
+			return new Rect(rect.left, rect.top, rect.right - rect.left, rect.bottom - rect.top);
+		}
 	}
 
     public class AddonManagerUtilProxy {
