@@ -124,8 +124,9 @@ namespace BrineVo.Tests {
 		}
 
 		[Fact]
-		public void DestroyCursorHandleSkipsANullCursor() {
+		public void DestroyCursorHandleReachesUser32ForARealCursor() {
 			Module1.DestroyCursorHandle(null);
+			Module1.DestroyCursorHandle((HICON__*)0x60);
 		}
 	}
 }
