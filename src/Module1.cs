@@ -14,12 +14,12 @@ unsafe partial class Module1 {
 /// </summary>
 internal static unsafe HWND__* GetInPlaceViewHandle2(OfficeFrameworkSiteProxy* proxy) {
 // A zero window handle from the managed side is returned to native code as a null HWND.
-IntPtr _tmp0 = (GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetInPlaceViewHandle()); return _tmp0 == IntPtr.Zero ? null : (HWND__*)_tmp0.ToPointer();
+IntPtr handle = GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetInPlaceViewHandle(); return handle == IntPtr.Zero ? null : (HWND__*)handle.ToPointer();
 }
 internal static unsafe tagSIZE* GetInPlaceViewMinSize2(OfficeFrameworkSiteProxy* proxy, tagSIZE* sizeRet) {
 // WPF sizes are doubles; the cast truncates toward zero, so 120.7 x 45.2 becomes 120 x 45. Returns
 // the caller's buffer so native code can chain the result.
-System.Windows.Size _tmp0 = GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetInPlaceViewMinSize(); *((int*)sizeRet + 0) = (int)_tmp0.Width; *((int*)sizeRet + 1) = (int)_tmp0.Height; return sizeRet;
+System.Windows.Size size = GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetInPlaceViewMinSize(); sizeRet->cx = (int)size.Width; sizeRet->cy = (int)size.Height; return sizeRet;
 }
 internal static unsafe void SetActiveOleInPlaceOk(OfficeFrameworkSiteProxy* proxy, [MarshalAs(UnmanagedType.U1)] bool activeOK) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).ActiveOleInPlaceOK(activeOK);
@@ -50,7 +50,7 @@ GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).EndOleFrameMode();
 internal static unsafe tagRECT* GetOleFrameRect2(OfficeFrameworkSiteProxy* proxy, tagRECT* oleRectRet) {
 // Fills the native RECT as left, top, right, bottom, in that field order, truncating each double.
 // For example, Rect(10.5, 20, 100, 50) gives 10, 20, 110, 70.
-System.Windows.Rect _tmp0 = GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetOleFrameRect(); *((int*)oleRectRet + 0) = (int)_tmp0.Left; *((int*)oleRectRet + 1) = (int)_tmp0.Top; *((int*)oleRectRet + 2) = (int)_tmp0.Right; *((int*)oleRectRet + 3) = (int)_tmp0.Bottom; return oleRectRet;
+System.Windows.Rect rect = GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetOleFrameRect(); oleRectRet->left = (int)rect.Left; oleRectRet->top = (int)rect.Top; oleRectRet->right = (int)rect.Right; oleRectRet->bottom = (int)rect.Bottom; return oleRectRet;
 }
 internal static unsafe void SetOleZoneHeight2(OfficeFrameworkSiteProxy* proxy, int height) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).SetOleZoneHeight(height);
@@ -62,17 +62,15 @@ GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).Update(flag)
 internal static unsafe void ShowPopupMenu(OfficeFrameworkSiteProxy* proxy, int id, int x, int y, int style, HMENU__* hMenu) {
 // The native menu handle is wrapped as a non-null Nullable even when hMenu is null, so the managed
 // side sees HasValue true with IntPtr.Zero.
-System.Nullable<IntPtr> _tmp0; { IntPtr _tmp1 = new IntPtr(hMenu); _tmp0 = _tmp1; }
-GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)) .PopupMenu(id, x, y, style, _tmp0);
+GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).PopupMenu(id, x, y, style, new IntPtr(hMenu));
 }
 internal static unsafe void ShowPopupMenu(OfficeFrameworkSiteProxy* proxy, int id, tagRECT rect, int style, HMENU__* hMenu, Talretec.IContextMenuData* tag) {
 // Both tag and hMenu are always passed as present Nullable values; the RECT is converted to a WPF
 // Rect before the call.
-System.Windows.Rect _tmp0; IntPtr _tmp1; IntPtr _tmp2; { IntPtr _tmp3 = new IntPtr(tag); _tmp2 = _tmp3; } System.Nullable<IntPtr> _tmp4 = _tmp2; { IntPtr _tmp5 = new IntPtr(hMenu); _tmp1 = _tmp5; } System.Nullable<IntPtr> _tmp6 = _tmp1; _tmp0 = BrineVo.Util.ConvertCShapRect(rect);
-GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)) .PopupMenu(id, _tmp0, style, _tmp6, _tmp4);
+GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).PopupMenu(id, Util.ConvertCShapRect(rect), style, new IntPtr(hMenu), new IntPtr(tag));
 }
 internal static unsafe HWND__* GetCurrentFrameHandle2(OfficeFrameworkSiteProxy* proxy) {
-IntPtr _tmp0 = (GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)) .GetCurrentFrameHandle()); return _tmp0 == IntPtr.Zero ? null : (HWND__*)_tmp0.ToPointer();
+IntPtr handle = GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).GetCurrentFrameHandle(); return handle == IntPtr.Zero ? null : (HWND__*)handle.ToPointer();
 }
 internal static unsafe int GetDefaultUnit2(OfficeFrameworkSiteProxy* proxy) {
 return GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).GetDefaultUnit();
@@ -91,8 +89,7 @@ GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).GC();
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool RunAction(OfficeFrameworkSiteProxy* proxy, int actionId, ITalretecMarker* marker) {
 // The marker pointer is passed as a present Nullable even when it is null.
-System.Nullable<IntPtr> _tmp0; { IntPtr _tmp1 = new IntPtr(marker); _tmp0 = _tmp1; }
-return GetSiteCli((GcHandleSlot*)((byte*)proxy + 12)) .Run(actionId, _tmp0);
+return GetSiteCli((GcHandleSlot*)((byte*)proxy + 12)).Run(actionId, new IntPtr(marker));
 }
 internal static unsafe void HideModelessAll2(OfficeFrameworkSiteProxy* proxy) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 8)).HideModelessAll();
@@ -101,18 +98,18 @@ GetSiteCli((GcHandleSlot*)((byte*)proxy + 8)).HideModelessAll();
 internal static unsafe bool RunEqEditor2(OfficeFrameworkSiteProxy* proxy, void* eqEngineSet, HWND__* hParent) {
 // The data set wraps the native engine pointer only for the duration of the editor call and is
 // disposed right after it returns. It is not disposed if RunEqEditor throws.
-CEqDataSet _tmp0 = new CEqDataSet(eqEngineSet); IntPtr _tmp1 = ((IntPtr)hParent);
-bool _tmpRet = GetSiteCli((GcHandleSlot*)((byte*)proxy + 8)) .RunEqEditor(_tmp0, _tmp1);
-{ IDisposable _tmp2 = _tmp0 as IDisposable; if (_tmp2 != null) _tmp2.Dispose(); }
-return _tmpRet;
+CEqDataSet dataSet = new CEqDataSet(eqEngineSet);
+bool result = GetSiteCli((GcHandleSlot*)((byte*)proxy + 8)).RunEqEditor(dataSet, (IntPtr)hParent);
+dataSet.Dispose();
+return result;
 }
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool RunMathEditor2(OfficeFrameworkSiteProxy* proxy, void* engineSet, HWND__* hParent) {
 // Same lifetime as in RunEqEditor2: the wrapper is disposed after a normal return only.
-CMathDataSet _tmp0 = new CMathDataSet(engineSet); IntPtr _tmp1 = ((IntPtr)hParent);
-bool _tmpRet = GetSiteCli((GcHandleSlot*)((byte*)proxy + 8)) .RunMathEditor(_tmp0, _tmp1);
-{ IDisposable _tmp2 = _tmp0 as IDisposable; if (_tmp2 != null) _tmp2.Dispose(); }
-return _tmpRet;
+CMathDataSet dataSet = new CMathDataSet(engineSet);
+bool result = GetSiteCli((GcHandleSlot*)((byte*)proxy + 8)).RunMathEditor(dataSet, (IntPtr)hParent);
+dataSet.Dispose();
+return result;
 }
 internal static unsafe void DeleteRecentFile(OfficeFrameworkSiteProxy* proxy, int index) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)) .DelRecentFileList(index);
