@@ -12,11 +12,11 @@ unsafe partial class Module1 {
 /// native proxy. These offsets (8, 12, 20, 36) must match the native object layout, or the handle
 /// read is garbage.
 /// </summary>
-internal static unsafe HWND__* GetInPlaceViewHandle2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe HWND__* GetInPlaceViewHandle(OfficeFrameworkSiteProxy* proxy) {
 // A zero window handle from the managed side is returned to native code as a null HWND.
 IntPtr handle = GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetInPlaceViewHandle(); return handle == IntPtr.Zero ? null : (HWND__*)handle.ToPointer();
 }
-internal static unsafe tagSIZE* GetInPlaceViewMinSize2(OfficeFrameworkSiteProxy* proxy, tagSIZE* sizeRet) {
+internal static unsafe tagSIZE* GetInPlaceViewMinSize(OfficeFrameworkSiteProxy* proxy, tagSIZE* sizeRet) {
 // WPF sizes are doubles; the cast truncates toward zero, so 120.7 x 45.2 becomes 120 x 45. Returns
 // the caller's buffer so native code can chain the result.
 System.Windows.Size size = GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetInPlaceViewMinSize(); sizeRet->cx = (int)size.Width; sizeRet->cy = (int)size.Height; return sizeRet;
@@ -28,31 +28,31 @@ internal static unsafe void SetInitializingOleInPlace(OfficeFrameworkSiteProxy* 
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).InitializingOleInPlace(initializing);
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool IsOleInPlaceServerMode2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe bool IsOleInPlaceServerMode(OfficeFrameworkSiteProxy* proxy) {
 return GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).IsOleInPlaceServerMode();
 }
-internal static unsafe int GetOleInPlaceToolbarHeight2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe int GetOleInPlaceToolbarHeight(OfficeFrameworkSiteProxy* proxy) {
 return GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetOleInPlaceToolbarHeight();
 }
-internal static unsafe void EnableOleInPlaceDialog2(OfficeFrameworkSiteProxy* proxy, [MarshalAs(UnmanagedType.U1)] bool enable) {
+internal static unsafe void EnableOleInPlaceDialog(OfficeFrameworkSiteProxy* proxy, [MarshalAs(UnmanagedType.U1)] bool enable) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).EnableOleInPlaceDialog(enable);
 }
-internal static unsafe void StartOleFrameMode2(OfficeFrameworkSiteProxy* proxy, [MarshalAs(UnmanagedType.U1)] bool inPlace) {
+internal static unsafe void StartOleFrameMode(OfficeFrameworkSiteProxy* proxy, [MarshalAs(UnmanagedType.U1)] bool inPlace) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).StartOleFrameMode(inPlace);
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool IsOleFrameMode2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe bool IsOleFrameMode(OfficeFrameworkSiteProxy* proxy) {
 return GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).IsOleFrameMode();
 }
-internal static unsafe void EndOleFrameMode2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe void EndOleFrameMode(OfficeFrameworkSiteProxy* proxy) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).EndOleFrameMode();
 }
-internal static unsafe tagRECT* GetOleFrameRect2(OfficeFrameworkSiteProxy* proxy, tagRECT* oleRectRet) {
+internal static unsafe tagRECT* GetOleFrameRect(OfficeFrameworkSiteProxy* proxy, tagRECT* oleRectRet) {
 // Fills the native RECT as left, top, right, bottom, in that field order, truncating each double.
 // For example, Rect(10.5, 20, 100, 50) gives 10, 20, 110, 70.
 System.Windows.Rect rect = GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).GetOleFrameRect(); oleRectRet->left = (int)rect.Left; oleRectRet->top = (int)rect.Top; oleRectRet->right = (int)rect.Right; oleRectRet->bottom = (int)rect.Bottom; return oleRectRet;
 }
-internal static unsafe void SetOleZoneHeight2(OfficeFrameworkSiteProxy* proxy, int height) {
+internal static unsafe void SetOleZoneHeight(OfficeFrameworkSiteProxy* proxy, int height) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 20)).SetOleZoneHeight(height);
 }
 internal static unsafe void UpdateFrame(OfficeFrameworkSiteProxy* proxy, int flag) {
@@ -69,18 +69,18 @@ internal static unsafe void ShowPopupMenu(OfficeFrameworkSiteProxy* proxy, int i
 // Rect before the call.
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).PopupMenu(id, Util.ConvertCShapRect(rect), style, new IntPtr(hMenu), new IntPtr(tag));
 }
-internal static unsafe HWND__* GetCurrentFrameHandle2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe HWND__* GetCurrentFrameHandle(OfficeFrameworkSiteProxy* proxy) {
 IntPtr handle = GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).GetCurrentFrameHandle(); return handle == IntPtr.Zero ? null : (HWND__*)handle.ToPointer();
 }
-internal static unsafe int GetDefaultUnit2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe int GetDefaultUnit(OfficeFrameworkSiteProxy* proxy) {
 return GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).GetDefaultUnit();
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool SetDefaultUnit2(OfficeFrameworkSiteProxy* proxy, int unit) {
+internal static unsafe bool SetDefaultUnit(OfficeFrameworkSiteProxy* proxy, int unit) {
 return GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).SetDefaultUnit(unit);
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool IsWindowEnabled2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe bool IsWindowEnabled(OfficeFrameworkSiteProxy* proxy) {
 return GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)).IsWindowEnabled();
 }
 internal static unsafe void CollectGarbage(OfficeFrameworkSiteProxy* proxy) {
@@ -91,11 +91,11 @@ internal static unsafe bool RunAction(OfficeFrameworkSiteProxy* proxy, int actio
 // The marker pointer is passed as a present Nullable even when it is null.
 return GetSiteCli((GcHandleSlot*)((byte*)proxy + 12)).Run(actionId, new IntPtr(marker));
 }
-internal static unsafe void HideModelessAll2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe void HideModelessAll(OfficeFrameworkSiteProxy* proxy) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 8)).HideModelessAll();
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool RunEqEditor2(OfficeFrameworkSiteProxy* proxy, void* eqEngineSet, HWND__* hParent) {
+internal static unsafe bool RunEqEditor(OfficeFrameworkSiteProxy* proxy, void* eqEngineSet, HWND__* hParent) {
 // The data set wraps the native engine pointer only for the duration of the editor call and is
 // disposed right after it returns. It is not disposed if RunEqEditor throws.
 CEqDataSet dataSet = new CEqDataSet(eqEngineSet);
@@ -104,8 +104,8 @@ dataSet.Dispose();
 return result;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool RunMathEditor2(OfficeFrameworkSiteProxy* proxy, void* engineSet, HWND__* hParent) {
-// Same lifetime as in RunEqEditor2: the wrapper is disposed after a normal return only.
+internal static unsafe bool RunMathEditor(OfficeFrameworkSiteProxy* proxy, void* engineSet, HWND__* hParent) {
+// Same lifetime as in RunEqEditor: the wrapper is disposed after a normal return only.
 CMathDataSet dataSet = new CMathDataSet(engineSet);
 bool result = GetSiteCli((GcHandleSlot*)((byte*)proxy + 8)).RunMathEditor(dataSet, (IntPtr)hParent);
 dataSet.Dispose();
@@ -114,7 +114,7 @@ return result;
 internal static unsafe void DeleteRecentFile(OfficeFrameworkSiteProxy* proxy, int index) {
 GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)) .DelRecentFileList(index);
 }
-internal static unsafe int GetRecentCount2(OfficeFrameworkSiteProxy* proxy) {
+internal static unsafe int GetRecentCount(OfficeFrameworkSiteProxy* proxy) {
 return GetSiteCli((GcHandleSlot*)((byte*)proxy + 36)) .GetRecentCount();
 }
 internal static unsafe GcHandleSlot* AssignGcHandle(GcHandleSlot* slot, GcHandleSlot* source) {
@@ -177,16 +177,16 @@ return GetPrinterSiteCli((PrinterListSlot*)((byte*)proxy + 4)).GetItemCount();
 internal static unsafe void UpdatePrinterState(PrinterListHelperSiteProxy* proxy) {
 GetPrinterSiteCli((PrinterListSlot*)((byte*)proxy + 4)).UpdateState();
 }
-internal static unsafe void SerializePrinterSequence2(PrinterListHelperSiteProxy* proxy, [MarshalAs(UnmanagedType.U1)] bool serialize) {
+internal static unsafe void SerializePrinterSequence(PrinterListHelperSiteProxy* proxy, [MarshalAs(UnmanagedType.U1)] bool serialize) {
 GetPrinterSiteCli((PrinterListSlot*)((byte*)proxy + 4)).SerializePrinterSequence(serialize);
 }
-internal static unsafe void SerializeVirtualPrinter2(PrinterListHelperSiteProxy* proxy, [MarshalAs(UnmanagedType.U1)] bool serialize) {
+internal static unsafe void SerializeVirtualPrinter(PrinterListHelperSiteProxy* proxy, [MarshalAs(UnmanagedType.U1)] bool serialize) {
 GetPrinterSiteCli((PrinterListSlot*)((byte*)proxy + 4)).SerializeVirtualPrinter(serialize);
 }
-internal static unsafe int CheckVirtualPrinterAtInstall2(PrinterListHelperSiteProxy* proxy) {
+internal static unsafe int CheckVirtualPrinterAtInstall(PrinterListHelperSiteProxy* proxy) {
 return GetPrinterSiteCli((PrinterListSlot*)((byte*)proxy + 4)).CheckVirtualPrinterAtInstall();
 }
-internal static unsafe void InsertVirtualPrinterAtInstall2(PrinterListHelperSiteProxy* proxy) {
+internal static unsafe void InsertVirtualPrinterAtInstall(PrinterListHelperSiteProxy* proxy) {
 GetPrinterSiteCli((PrinterListSlot*)((byte*)proxy + 4)).InsertVirtualPrinterAtInstall();
 }
 internal static unsafe void ErrorCheckNoPrinterName(PrinterListHelperSiteProxy* proxy) {

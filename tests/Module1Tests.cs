@@ -12,16 +12,16 @@ namespace BrineVo.Tests {
 			var site = new FrameSite { MinSize = new Size(120.7, 45.2), FrameRect = new Rect(10.5, 20, 100, 50) };
 			using (var host = new Host(20, site)) {
 				tagSIZE size;
-				Assert.True(&size == Module1.GetInPlaceViewMinSize2(Frame(host), &size));
+				Assert.True(&size == Module1.GetInPlaceViewMinSize(Frame(host), &size));
 				Assert.Equal(new[] { 120, 45 }, new[] { size.cx, size.cy });
 
 				tagRECT rect;
-				Module1.GetOleFrameRect2(Frame(host), &rect);
+				Module1.GetOleFrameRect(Frame(host), &rect);
 				Assert.Equal(new[] { 10, 20, 110, 70 }, new[] { rect.left, rect.top, rect.right, rect.bottom });
 
-				Assert.True(Module1.GetInPlaceViewHandle2(Frame(host)) == null);
+				Assert.True(Module1.GetInPlaceViewHandle(Frame(host)) == null);
 				site.ViewHandle = new IntPtr(0x1234);
-				Assert.Equal(new IntPtr(0x1234), (IntPtr)Module1.GetInPlaceViewHandle2(Frame(host)));
+				Assert.Equal(new IntPtr(0x1234), (IntPtr)Module1.GetInPlaceViewHandle(Frame(host)));
 			}
 		}
 
@@ -48,7 +48,7 @@ namespace BrineVo.Tests {
 				Assert.Equal(new object[] { 42, (IntPtr?)new IntPtr(0x30) }, site.Received);
 			}
 			using (var host = new Host(8, site)) {
-				Assert.True(Module1.RunEqEditor2(Frame(host), (void*)0x40, (HWND__*)0x50));
+				Assert.True(Module1.RunEqEditor(Frame(host), (void*)0x40, (HWND__*)0x50));
 				Assert.Equal(new object[] { new IntPtr(0x50) }, site.Received);
 				Assert.Equal(new IntPtr(0x40), site.EngineSetDuringCall);
 				Assert.Equal(IntPtr.Zero, site.EqDataSet.EngineSet);
