@@ -10,8 +10,7 @@ namespace BrineVo {
 	public class AddonActionManagerProxy {
 		public static bool DoAction(int actionId) {
 			// Any nonzero native result counts as success.
-			bool result = (OfficeUtilAPI.TalretecAddonActionManager_DoAction(OfficeUtilAPI.GetAddonActionManager(), (uint)actionId) != 0) ? true : false;
-			return result;
+			return OfficeUtilAPI.TalretecAddonActionManager_DoAction(OfficeUtilAPI.GetAddonActionManager(), (uint)actionId) != 0;
 		}
 
 		public static BitmapSource GetBitmapSource(int actionId, uint imageSizeType) {
@@ -86,10 +85,10 @@ namespace BrineVo {
 							byte* current3;
 							current3=(byte*)((long)ptr2.ToPointer() +(refoundData.Stride * y )+ x * 4);
 							
-							*(((byte*)current3)+3)=*(((byte*)current)+3);
-						   *(((byte*)current3)+2) = *(((byte*)current)+2);
-							*(((byte*)current3)+1)=*(((byte*)current)+1);
-							*(((byte*)current3)+0)=*(((byte*)current)+0);
+							current3[3] = current[3];
+							current3[2] = current[2];
+							current3[1] = current[1];
+							current3[0] = current[0];
 						}
 					}
 					nativeImage.UnlockBits(original);
